@@ -1,0 +1,3 @@
+create table institution (college_code varchar(20), institution_name varchar(200));
+create table hourwisefeed_master (hourwisefeed_pk int, itemheader_code varchar(20), itemheader_name varchar(200), value varchar(50), col_order int, islearning_lab int, college_code varchar(20), istimesetting2 int, heraderflag int, valueflag int);
+create table Fuel_Consumption_Report (date varchar(10), vehicle_fk varchar(20), vehicle_name varchar(100), milage int, type bigint, flag int, IsEnabled int, col_order int, college_code varchar(20), hourwisefeed_pk int, itemheader_name varchar(200), itemheader_code varchar(20), value varchar(50), hostelcode varchar(20), typename varchar(20), deptcode varchar(20), batchcode varchar(20), semesterno varchar(20));
