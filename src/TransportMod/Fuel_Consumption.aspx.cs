@@ -169,16 +169,16 @@ public partial class Fual_Consumption : System.Web.UI.Page
                         Fp_Fuel.Sheets[0].Columns[2].Width = 150;
                         Fp_Fuel.Sheets[0].Columns[3].Width = 150;
                         int d = 4;
-                        Fp_Fuel.Sheets[0].SpanModel.Add(0, 0, 3, 1);
-                        Fp_Fuel.Sheets[0].SpanModel.Add(0, 1, 3, 1);
-                        Fp_Fuel.Sheets[0].SpanModel.Add(0, 2, 3, 1);
-                        Fp_Fuel.Sheets[0].SpanModel.Add(0, 3, 3, 1);
-                        Fp_Fuel.Sheets[0].SpanModel.Add(0, Convert.ToInt32(ds.Tables[0].Rows.Count) + 4, 3, 1);
+                        Fp_Fuel.Sheets[0].ColumnHeaderSpanModel.Add(0, 0, 3, 1);
+                        Fp_Fuel.Sheets[0].ColumnHeaderSpanModel.Add(0, 1, 3, 1);
+                        Fp_Fuel.Sheets[0].ColumnHeaderSpanModel.Add(0, 2, 3, 1);
+                        Fp_Fuel.Sheets[0].ColumnHeaderSpanModel.Add(0, 3, 3, 1);
+                        Fp_Fuel.Sheets[0].ColumnHeaderSpanModel.Add(0, Convert.ToInt32(ds.Tables[0].Rows.Count) + 4, 3, 1);
                         for (int j = 0; j < ds.Tables[0].Rows.Count; j++)
                         {
 
                             Fp_Fuel.Sheets[0].Columns[d].Width = 100;
-                            Fp_Fuel.Sheets[0].SpanModel.Add(1, d, 1, ds.Tables[0].Rows.Count);
+                            Fp_Fuel.Sheets[0].ColumnHeaderSpanModel.Add(1, d, 1, ds.Tables[0].Rows.Count);
                             strcol = ds.Tables[0].Rows[j]["itemheader_name"].ToString() + ' ' + '(' + j + ')';
                             columname.Add(strcol, d);
                             d++;
@@ -204,7 +204,7 @@ public partial class Fual_Consumption : System.Web.UI.Page
                         {
 
                             Fp_Fuel.Sheets[0].Columns[d].Width = 100;
-                            Fp_Fuel.Sheets[0].SpanModel.Add(1, d, 1, ds.Tables[0].Rows.Count);
+                            Fp_Fuel.Sheets[0].ColumnHeaderSpanModel.Add(1, d, 1, ds.Tables[0].Rows.Count);
                             strcol = ds.Tables[0].Rows[j]["itemheader_name"].ToString();
                             columname.Add(strcol, d);
                             d++;
@@ -397,9 +397,9 @@ public partial class Fual_Consumption : System.Web.UI.Page
         DateTime dtto = new DateTime();
         try
         {
-            dt = Convert.ToDateTime(txtfromdate.Text.ToString());
-            dtto = Convert.ToDateTime(txttodate.Text.ToString());
-            string Cmd_pk = "select vehicle_fk,vehicle_name "
+            dt = DateTime.ParseExact(txtfromdate.Text.ToString(), "dd/MM/yyyy", null);
+            dtto = DateTime.ParseExact(txttodate.Text.ToString(), "dd/MM/yyyy", null);
+            string Cmd_pk = "select distinct vehicle_fk,vehicle_name "
            + " from Fuel_Consumption_Report where  flag='1' and IsEnabled = 1 and date  BETWEEN '" + dt.Date.ToString("yyyy/MM/dd") + "'  AND  '" + dtto.Date.ToString("yyyy/MM/dd") + "' ";
             dAccess.Exceptionsave = "1";
             DataSet ds = dAccess.selectDataSet(Cmd_pk);
@@ -432,9 +432,9 @@ public partial class Fual_Consumption : System.Web.UI.Page
         DateTime dtto = new DateTime();
         try
         {
-            dt = Convert.ToDateTime(txtfromdate.Text.ToString());
-            dtto = Convert.ToDateTime(txttodate.Text.ToString());
-            string Cmd_pk = "select vehicle_fk,vehicle_name "
+            dt = DateTime.ParseExact(txtfromdate.Text.ToString(), "dd/MM/yyyy", null);
+            dtto = DateTime.ParseExact(txttodate.Text.ToString(), "dd/MM/yyyy", null);
+            string Cmd_pk = "select distinct vehicle_fk,vehicle_name "
            + " from Fuel_Consumption_Report where  flag='1' and IsEnabled = 1 and date  BETWEEN '" + dt.Date.ToString("yyyy/MM/dd") + "'  AND  '" + dtto.Date.ToString("yyyy/MM/dd") + "'";
             dAccess.Exceptionsave = "1";
             DataSet ds = dAccess.selectDataSet(Cmd_pk);
