@@ -51,12 +51,15 @@ namespace FarPoint.Web.Spread
         protected override void RenderContents(HtmlTextWriter writer)
         {
             SheetView sheet = sheets[0];
-            writer.Write("<table style=\"border-collapse:collapse;table-layout:fixed\">");
+            string columns = "";
+            int total = 0;
             for (int c = 0; c < sheet.ColumnCount; c++)
             {
-                int width = sheet.Columns[c].Width;
-                writer.Write("<col style=\"width:" + (width > 0 ? width : sheet.DefaultColumnWidth) + "px\" />");
+                int width = sheet.Columns[c].Width > 0 ? sheet.Columns[c].Width : sheet.DefaultColumnWidth;
+                columns += "<col style=\"width:" + width + "px\" />";
+                total += width;
             }
+            writer.Write("<table style=\"border-collapse:collapse;table-layout:fixed;width:" + total + "px\">" + columns);
             if (sheet.ColumnHeader.Visible)
             {
                 Draw(writer, sheet, sheet.ColumnHeader.RowCount, sheet.ColumnHeaderSpanModel, null);
