@@ -23,10 +23,11 @@ def site(tmp_path_factory):
     try:
         for _ in range(60):
             try:
-                requests.get(ADDRESS, timeout=120)
-                break
+                if requests.get(ADDRESS, timeout=120).status_code == 200:
+                    break
             except requests.ConnectionError:
-                time.sleep(1)
+                pass
+            time.sleep(1)
         yield database
     finally:
         os.killpg(process.pid, signal.SIGTERM)
