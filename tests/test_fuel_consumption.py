@@ -1,7 +1,7 @@
 import datetime
 import os
 
-from conftest import ROOT
+from conftest import ROOT, Page
 
 SUMMARY = "insert into Fuel_Consumption_Report (date, vehicle_fk, vehicle_name, milage, type, flag, IsEnabled, college_code) values (?, ?, ?, ?, ?, 1, 1, '13')"
 ITEM = "insert into Fuel_Consumption_Report (date, vehicle_fk, type, college_code, hourwisefeed_pk, itemheader_name, value) values (?, ?, 2, '13', ?, ?, ?)"
@@ -32,7 +32,7 @@ def test_page_opens_with_the_institution_and_today(db, page):
     assert page.text("txt_vech") == "-- Select--"
     assert page.grid() == []
     db.execute("delete from institution")
-    assert '">Fuel Consumption Report</span>' in type(page)().html
+    assert '">Fuel Consumption Report</span>' in Page().html
 
 
 def test_dates_list_each_vehicle_once(db, page):
