@@ -71,8 +71,13 @@ namespace FarPoint.Web.Spread
         static void Draw(HtmlTextWriter writer, SheetView sheet, int rowCount, SpanModel spans, Items<Cell> cells)
         {
             HashSet<int> covered = new HashSet<int>();
+            Dictionary<int, int[]> anchors = new Dictionary<int, int[]>();
             foreach (int[] span in spans.Spans)
             {
+                if (!anchors.ContainsKey(span[0] * Items<Cell>.Width + span[1]))
+                {
+                    anchors[span[0] * Items<Cell>.Width + span[1]] = span;
+                }
                 for (int r = span[0]; r < span[0] + span[2]; r++)
                 {
                     for (int c = span[1]; c < span[1] + span[3]; c++)
@@ -86,8 +91,7 @@ namespace FarPoint.Web.Spread
             }
             for (int r = 0; r < rowCount; r++)
             {
-                Row row = sheet.Rows[r];
-                writer.Write("<tr style=\"" + (cells == null ? "background-color:#e0e0e0;" : "font-size:" + row.Font.Size + ";font-weight:" + (row.Font.Bold ? "bold" : "normal")) + "\">");
+                writer.Write("<tr style=\"" + (cells == null ? "background-color:#e0e0e0;" : "font-size:" + sheet.Rows[r].Font.Size + ";font-weight:" + (sheet.Rows[r].Font.Bold ? "bold" : "normal")) + "\">");
                 for (int c = 0; c < sheet.ColumnCount; c++)
                 {
                     if (covered.Contains(r * Items<Cell>.Width + c))
@@ -105,13 +109,10 @@ namespace FarPoint.Web.Spread
                         writer.Write(";text-align:" + cell.HorizontalAlign.ToString().ToLower());
                     }
                     writer.Write("\"");
-                    foreach (int[] span in spans.Spans)
+                    int[] anchor;
+                    if (anchors.TryGetValue(r * Items<Cell>.Width + c, out anchor))
                     {
-                        if (span[0] == r && span[1] == c)
-                        {
-                            writer.Write(" rowspan=\"" + span[2] + "\" colspan=\"" + span[3] + "\"");
-                            break;
-                        }
+                        writer.Write(" rowspan=\"" + anchor[2] + "\" colspan=\"" + anchor[3] + "\"");
                     }
                     writer.Write(">");
                     writer.WriteEncodedText(cell.Text ?? "");
