@@ -148,9 +148,37 @@ namespace FarPoint.Web.Spread
             ColumnHeaderSpanModel = new SpanModel();
         }
 
+        int columnCount;
+        int rowCount;
+
         public string SheetName { get; set; }
-        public int ColumnCount { get; set; }
-        public int RowCount { get; set; }
+
+        public int ColumnCount
+        {
+            get { return columnCount; }
+            set
+            {
+                if (value == 0)
+                {
+                    ColumnHeaderSpanModel = new SpanModel();
+                }
+                columnCount = value;
+            }
+        }
+
+        public int RowCount
+        {
+            get { return rowCount; }
+            set
+            {
+                if (value == 0)
+                {
+                    Cells = new Items<Cell>();
+                }
+                rowCount = value;
+            }
+        }
+
         public bool AutoPostBack { get; set; }
         public int DefaultColumnWidth { get; set; }
         public StyleInfo DefaultStyle { get; private set; }
