@@ -1,10 +1,11 @@
 import datetime
 import os
+import re
 
 from conftest import ROOT, Page
 
 SUMMARY = "insert into Fuel_Consumption_Report (date, vehicle_fk, vehicle_name, milage, type, flag, IsEnabled, college_code) values (?, ?, ?, ?, ?, 1, 1, '13')"
-ITEM = "insert into Fuel_Consumption_Report (date, vehicle_fk, type, college_code, hourwisefeed_pk, itemheader_name, value) values (?, ?, 2, '13', ?, ?, ?)"
+ITEM = "insert into Fuel_Consumption_Report (date, vehicle_fk, type, college_code, hourwisefeed_pk, itemheader_name, value) values (?, ?, ?, '13', ?, ?, ?)"
 HEADER = "insert into hourwisefeed_master values (?, ?, ?, '', ?, ?, '13', 0, 1, 1)"
 
 
@@ -14,10 +15,13 @@ def fuel_records(db):
         db.execute(HEADER, (pk, "H%d" % pk, name, pk, lab))
     db.executemany(SUMMARY, [("2026/12/01", "V1", "TN 01 A 1111", 120, 1000000000000321),
                              ("2026/12/01", "V1", "TN 01 A 1111", 12, 1000000000000322),
-                             ("2026/12/02", "V1", "TN 01 A 1111", 14, 1000000000000322),
+                             ("2026/12/02", "V1", "TN 01 A 1111", 14.5, 1000000000000322),
                              ("2026/12/15", "V2", "TN 02 B 2222", 9, 1000000000000322)])
-    db.executemany(ITEM, [("2026/12/01", "V1", 11, "Opening KM", "1000"), ("2026/12/01", "V1", 12, "Diesel, Petrol", "40"),
-                          ("2026/12/02", "V1", 11, "Opening KM", "1100"), ("2026/12/15", "V2", 12, "Diesel/Petrol", "35")])
+    db.executemany(ITEM, [("2026/12/01", "V1", 1000000000000321, 1, "Opening KM", "900"),
+                          ("2026/12/01", "V1", 1000000000000322, 11, "Opening KM", "1000"),
+                          ("2026/12/01", "V1", 1000000000000322, 12, "Diesel, Petrol", "40"),
+                          ("2026/12/02", "V1", 1000000000000322, 11, "Opening KM", "1100"),
+                          ("2026/12/15", "V2", 1000000000000322, 12, "Diesel/Petrol", "35")])
 
 
 def report(page):
@@ -79,16 +83,24 @@ def test_a_failing_lookup_is_logged(db, page):
 def test_go_draws_a_row_per_vehicle_and_date(db, page):
     fuel_records(db)
     rows = report(page).grid()
-    assert [row[:8] for row in rows] == [["01/12/2026", "V1", "TN 01 A 1111", "12", "1000", "40", "", "12"],
-                                         ["02/12/2026", "V1", "TN 01 A 1111", "12", "1100", "", "", "14"],
+    assert [row[:8] for row in rows] == [["01/12/2026", "V1", "TN 01 A 1111", "12", "900", "", "", "120"],
+                                         ["01/12/2026", "V1", "TN 01 A 1111", "12", "1000", "40", "", "12"],
+                                         ["02/12/2026", "V1", "TN 01 A 1111", "12", "1100", "", "", "14.5"],
                                          ["15/12/2026", "V2", "TN 02 B 2222", "12", "", "35", "", "9"]]
-    assert page.post("vehiclechecklist$1", **{"vehiclechecklist$1": None}).grid() == rows
+    assert page.post("vehiclechecklist$0", **{"vehiclechecklist$0": None}).grid() == rows
+    assert [row[:7] for row in page.post(btnMainGo="Go").grid()] == [["15/12/2026", "V2", "TN 02 B 2222", "12", "", "35", "9"]]
 
 
 def test_go_with_no_vehicle_ticked_draws_nothing(db, page):
     fuel_records(db)
     page.post("txttodate", txtfromdate="01/12/2026", txttodate="20/12/2026")
     assert page.post(btnMainGo="Go").grid() == []
+
+
+def test_go_with_a_wrong_date_says_so(db, page):
+    fuel_records(db)
+    page.post(btnMainGo="Go", txtfromdate="31/11/2026")
+    assert re.search(r'id="ctl00_MainContent_errmsg"[^>]*>([^<]+)<', page.html)
 
 
 def test_print_shows_the_report_under_its_title(db, page):

@@ -147,7 +147,7 @@ public partial class Fual_Consumption : System.Web.UI.Page
 
                     string strcol = string.Empty;
                     Fp_Fuel.CommandBar.Visible = false;
-                    if (commcount == 0)
+                    if (columname.Count == 0)
                     {
                         Fp_Fuel.Sheets[0].ColumnCount = 0;
                         Fp_Fuel.Sheets[0].ColumnCount = 15 + (Convert.ToInt32(ds.Tables[0].Rows.Count));
@@ -189,7 +189,7 @@ public partial class Fual_Consumption : System.Web.UI.Page
                         Fp_Fuel.Sheets[0].ColumnHeader.Visible = true;
                         Fp_Fuel.Sheets[0].ColumnHeader.RowCount = 3;
                     }
-                    else if (ds1.Tables[0].Rows.Count > 0)
+                    if (ds1.Tables[0].Rows.Count > 0)
                     {
                         errmsg.Visible = false;
                         Fp_Fuel.Sheets[0].ColumnCount = 15 + (Convert.ToInt32(ds.Tables[0].Rows.Count));
@@ -206,7 +206,7 @@ public partial class Fual_Consumption : System.Web.UI.Page
                             Fp_Fuel.Sheets[0].Columns[d].Width = 100;
                             Fp_Fuel.Sheets[0].ColumnHeaderSpanModel.Add(1, d, 1, ds.Tables[0].Rows.Count);
                             strcol = ds.Tables[0].Rows[j]["itemheader_name"].ToString();
-                            columname.Add(strcol, d);
+                            columname[strcol] = d;
                             d++;
 
                         }
@@ -224,7 +224,7 @@ public partial class Fual_Consumption : System.Web.UI.Page
 
                         for (int i = 0; i < ds1.Tables[0].Rows.Count; i++)
                         {
-                            Cmd_pk = "SELECT hourwisefeed_pk,itemheader_name,itemheader_code,value,hostelcode, typename, deptcode,batchcode,semesterno FROM  Fuel_Consumption_Report where vehicle_fk='" + SqlText(ds1.Tables[0].Rows[i]["vehicle_fk"]) + "' and date = '" + SqlText(ds1.Tables[0].Rows[i]["date"]) + "'  And  type=" + ss[commcount] + "  and hourwisefeed_pk in (select hourwisefeed_pk from   hourwisefeed_master where islearning_lab ='" + ss[commcount] + "' and istimesetting2='" + SqlText(hourwise) + "'  and heraderflag='1' and valueflag='1') and college_code='" + SqlText(Session["InsCode"]) + "' Order by hourwisefeed_pk";
+                            Cmd_pk = "SELECT hourwisefeed_pk,itemheader_name,itemheader_code,value,hostelcode, typename, deptcode,batchcode,semesterno FROM  Fuel_Consumption_Report where vehicle_fk='" + SqlText(ds1.Tables[0].Rows[i]["vehicle_fk"]) + "' and date = '" + SqlText(ds1.Tables[0].Rows[i]["date"]) + "'  And  type='" + ssval + "'  and hourwisefeed_pk in (select hourwisefeed_pk from   hourwisefeed_master where islearning_lab ='" + ss[commcount] + "' and istimesetting2='" + SqlText(hourwise) + "'  and heraderflag='1' and valueflag='1') and college_code='" + SqlText(Session["InsCode"]) + "' Order by hourwisefeed_pk";
                             ds2 = dAccess.selectDataSet(Cmd_pk);
                             ds2.Tables[0].DefaultView.Sort = "value ASC";
 
@@ -240,7 +240,7 @@ public partial class Fual_Consumption : System.Web.UI.Page
                             strrowcol[0] = columname["Date"].ToString();
                             strrowcol[1] = columname["Vehicle Id"].ToString();
                             strrowcol[2] = columname["Vehicle No"].ToString();
-                            strrowcol[3] = ds1.Tables[0].Rows[i]["milage"].ToString();
+                            strrowcol[3] = columname["Month"].ToString();
 
                             Fp_Fuel.Sheets[0].RowCount++;
                             Fp_Fuel.Sheets[0].Cells[Fp_Fuel.Sheets[0].RowCount - 1, Convert.ToInt32(strrowcol[0])].Text = strheader[0].ToString();
@@ -248,7 +248,7 @@ public partial class Fual_Consumption : System.Web.UI.Page
                             Fp_Fuel.Sheets[0].Cells[Fp_Fuel.Sheets[0].RowCount - 1, Convert.ToInt32(strrowcol[2])].Text = strheader[2].ToString();
 
                             Fp_Fuel.Sheets[0].Cells[Fp_Fuel.Sheets[0].RowCount - 1, Convert.ToInt32(columname["Month"])].Text = strheader[3].ToString();
-                            Fp_Fuel.Sheets[0].Cells[Fp_Fuel.Sheets[0].RowCount - 1, Convert.ToInt32(columname["Total"])].Text = strrowcol[3].ToString();
+                            Fp_Fuel.Sheets[0].Cells[Fp_Fuel.Sheets[0].RowCount - 1, Convert.ToInt32(columname["Total"])].Text = ds1.Tables[0].Rows[i]["milage"].ToString();
                             Fp_Fuel.Sheets[0].Cells[Fp_Fuel.Sheets[0].RowCount - 1, Convert.ToInt32(columname["Month"])].HorizontalAlign = HorizontalAlign.Center;
                             Fp_Fuel.Sheets[0].Cells[Fp_Fuel.Sheets[0].RowCount - 1, Convert.ToInt32(columname["Total"])].HorizontalAlign = HorizontalAlign.Center;
                             Fp_Fuel.Sheets[0].Rows[Fp_Fuel.Sheets[0].RowCount - 1].Font.Size = 8;
@@ -372,10 +372,10 @@ public partial class Fual_Consumption : System.Web.UI.Page
             Fp_Fuel.SaveChanges();
         }
 
-        catch
+        catch (Exception ex)
         {
-
-
+            errmsg.Visible = true;
+            errmsg.Text = ex.Message;
         }
     }
     protected void btnprintmaster_Click(object sender, EventArgs e)
