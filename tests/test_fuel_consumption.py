@@ -97,10 +97,11 @@ def test_go_with_no_vehicle_ticked_draws_nothing(db, page):
     assert page.post(btnMainGo="Go").grid() == []
 
 
-def test_go_with_a_wrong_date_says_so(db, page):
-    fuel_records(db)
-    page.post(btnMainGo="Go", txtfromdate="31/11/2026")
-    assert re.search(r'id="ctl00_MainContent_errmsg"[^>]*>([^<]+)<', page.html)
+def test_a_wrong_date_says_so(db, page):
+    error = r'id="ctl00_MainContent_errmsg"[^>]*>[^<]+<'
+    assert re.search(error, Page().post("txttodate", txttodate="31/11/2026").html)
+    assert re.search(error, page.post("txtfromdate", txtfromdate="31/11/2026").html)
+    assert re.search(error, page.post(btnMainGo="Go").html)
 
 
 def test_print_shows_the_report_under_its_title(db, page):

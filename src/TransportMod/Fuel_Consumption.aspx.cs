@@ -420,6 +420,8 @@ public partial class Fual_Consumption : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            errmsg.Visible = true;
+            errmsg.Text = ex.Message;
         }
     }
 
@@ -455,6 +457,8 @@ public partial class Fual_Consumption : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            errmsg.Visible = true;
+            errmsg.Text = ex.Message;
         }
 
     }
