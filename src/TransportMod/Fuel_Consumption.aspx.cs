@@ -12,7 +12,6 @@ using System.Data.SqlClient;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Web.Services;
-using InfragistsReports_TextFilesController;
 using FuelMgmtReports;
 using System.Collections.Generic;
 public partial class Fual_Consumption : System.Web.UI.Page
@@ -355,7 +354,7 @@ public partial class Fual_Consumption : System.Web.UI.Page
                             Fp_Fuel.Sheets[0].Rows[Fp_Fuel.Sheets[0].RowCount - 1].Font.Size = 8;
                             Fp_Fuel.Sheets[0].Rows[Fp_Fuel.Sheets[0].RowCount - 1].Font.Bold = true;
                         }
-                        Fp_Fuel.Sheets[0].SetColumnMerge(31, BoolTo.BT(0));
+                        Fp_Fuel.Sheets[0].SetColumnMerge(31, FarPoint.Web.Spread.Model.MergePolicy.None);
                         Fp_Fuel.Height = 800;
                         Fp_Fuel.SaveChanges();
                     }

@@ -190,7 +190,7 @@ namespace FarPoint.Web.Spread
         public SpanModel SpanModel { get; private set; }
         public SpanModel ColumnHeaderSpanModel { get; private set; }
 
-        public void SetColumnMerge(int column, bool merge)
+        public void SetColumnMerge(int column, Model.MergePolicy policy)
         {
         }
     }
@@ -281,5 +281,13 @@ namespace FarPoint.Web.Spread
         public object Tag { get; set; }
         public HorizontalAlign HorizontalAlign { get; set; }
         public Color BackColor { get; set; }
+    }
+}
+
+namespace FarPoint.Web.Spread.Model
+{
+    public enum MergePolicy
+    {
+        None
     }
 }
