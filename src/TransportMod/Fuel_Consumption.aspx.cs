@@ -104,20 +104,18 @@ public partial class Fual_Consumption : System.Web.UI.Page
         {
 
             string vehicleid = GetSelectedItemsValueAsString(vehiclechecklist);
-            string fromdate = Convert.ToString(txtfromdate.Text);
+            string fromdate = txtfromdate.Text;
             string[] sdate = fromdate.Split('/');
-            fromdate = sdate[1].ToString() + "/" + sdate[0].ToString() + "/" + sdate[2].ToString();
+            fromdate = sdate[1] + "/" + sdate[0] + "/" + sdate[2];
             DateTime dt1;
             dt1 = Convert.ToDateTime(fromdate);
-            string dumfrom = dt1.ToString("yyyy/MM/dd");
-            fromdate = dumfrom.ToString();
-            string todate = Convert.ToString(txttodate.Text);
+            fromdate = dt1.ToString("yyyy/MM/dd");
+            string todate = txttodate.Text;
             string[] sdate1 = todate.Split('/');
-            todate = sdate1[1].ToString() + "/" + sdate1[0].ToString() + "/" + sdate1[2].ToString();
+            todate = sdate1[1] + "/" + sdate1[0] + "/" + sdate1[2];
             DateTime dt2;
             dt2 = Convert.ToDateTime(todate);
-            string dumto = dt2.ToString("yyyy/MM/dd");
-            todate = dumto.ToString();
+            todate = dt2.ToString("yyyy/MM/dd");
             string[] ss = new string[3] { "1", "2", "3" };
             int commcount = 0;
             for (commcount = 0; commcount < ss.Length; commcount++)
@@ -149,7 +147,7 @@ public partial class Fual_Consumption : System.Web.UI.Page
                     if (columname.Count == 0)
                     {
                         Fp_Fuel.Sheets[0].ColumnCount = 0;
-                        Fp_Fuel.Sheets[0].ColumnCount = 15 + (Convert.ToInt32(ds.Tables[0].Rows.Count));
+                        Fp_Fuel.Sheets[0].ColumnCount = 15 + ds.Tables[0].Rows.Count;
                         Fp_Fuel.Sheets[0].RowCount = 0;
                         Fp_Fuel.Visible = false;
                         strcol = "Date";
@@ -161,7 +159,7 @@ public partial class Fual_Consumption : System.Web.UI.Page
                         strcol = "Month";
                         columname.Add(strcol, 3);
                         strcol = "Total";
-                        columname.Add(strcol, Convert.ToInt32(ds.Tables[0].Rows.Count) + 4);
+                        columname.Add(strcol, ds.Tables[0].Rows.Count + 4);
 
                         Fp_Fuel.Sheets[0].Columns[0].Width = 100;
                         Fp_Fuel.Sheets[0].Columns[1].Width = 350;
@@ -172,7 +170,7 @@ public partial class Fual_Consumption : System.Web.UI.Page
                         Fp_Fuel.Sheets[0].ColumnHeaderSpanModel.Add(0, 1, 3, 1);
                         Fp_Fuel.Sheets[0].ColumnHeaderSpanModel.Add(0, 2, 3, 1);
                         Fp_Fuel.Sheets[0].ColumnHeaderSpanModel.Add(0, 3, 3, 1);
-                        Fp_Fuel.Sheets[0].ColumnHeaderSpanModel.Add(0, Convert.ToInt32(ds.Tables[0].Rows.Count) + 4, 3, 1);
+                        Fp_Fuel.Sheets[0].ColumnHeaderSpanModel.Add(0, ds.Tables[0].Rows.Count + 4, 3, 1);
                         for (int j = 0; j < ds.Tables[0].Rows.Count; j++)
                         {
 
@@ -184,14 +182,14 @@ public partial class Fual_Consumption : System.Web.UI.Page
 
                         }
 
-                        Fp_Fuel.Sheets[0].Columns[Convert.ToInt32(ds.Tables[0].Rows.Count) + 4].Width = 100;
+                        Fp_Fuel.Sheets[0].Columns[ds.Tables[0].Rows.Count + 4].Width = 100;
                         Fp_Fuel.Sheets[0].ColumnHeader.Visible = true;
                         Fp_Fuel.Sheets[0].ColumnHeader.RowCount = 3;
                     }
                     if (ds1.Tables[0].Rows.Count > 0)
                     {
                         errmsg.Visible = false;
-                        Fp_Fuel.Sheets[0].ColumnCount = 15 + (Convert.ToInt32(ds.Tables[0].Rows.Count));
+                        Fp_Fuel.Sheets[0].ColumnCount = 15 + ds.Tables[0].Rows.Count;
                         Fp_Fuel.Sheets[0].ColumnHeader.RowCount = 3;
 
                         Fp_Fuel.Sheets[0].Columns[0].Width = 100;
@@ -210,7 +208,7 @@ public partial class Fual_Consumption : System.Web.UI.Page
 
                         }
 
-                        Fp_Fuel.Sheets[0].Columns[Convert.ToInt32(ds.Tables[0].Rows.Count) + 4].Width = 100;
+                        Fp_Fuel.Sheets[0].Columns[ds.Tables[0].Rows.Count + 4].Width = 100;
                         Fp_Fuel.Sheets[0].ColumnHeader.Visible = true;
                         Fp_Fuel.Sheets[0].ColumnHeader.RowCount = 3;
 
@@ -242,11 +240,11 @@ public partial class Fual_Consumption : System.Web.UI.Page
                             strrowcol[3] = columname["Month"].ToString();
 
                             Fp_Fuel.Sheets[0].RowCount++;
-                            Fp_Fuel.Sheets[0].Cells[Fp_Fuel.Sheets[0].RowCount - 1, Convert.ToInt32(strrowcol[0])].Text = strheader[0].ToString();
-                            Fp_Fuel.Sheets[0].Cells[Fp_Fuel.Sheets[0].RowCount - 1, Convert.ToInt32(strrowcol[1])].Text = strheader[1].ToString();
-                            Fp_Fuel.Sheets[0].Cells[Fp_Fuel.Sheets[0].RowCount - 1, Convert.ToInt32(strrowcol[2])].Text = strheader[2].ToString();
+                            Fp_Fuel.Sheets[0].Cells[Fp_Fuel.Sheets[0].RowCount - 1, Convert.ToInt32(strrowcol[0])].Text = strheader[0];
+                            Fp_Fuel.Sheets[0].Cells[Fp_Fuel.Sheets[0].RowCount - 1, Convert.ToInt32(strrowcol[1])].Text = strheader[1];
+                            Fp_Fuel.Sheets[0].Cells[Fp_Fuel.Sheets[0].RowCount - 1, Convert.ToInt32(strrowcol[2])].Text = strheader[2];
 
-                            Fp_Fuel.Sheets[0].Cells[Fp_Fuel.Sheets[0].RowCount - 1, Convert.ToInt32(columname["Month"])].Text = strheader[3].ToString();
+                            Fp_Fuel.Sheets[0].Cells[Fp_Fuel.Sheets[0].RowCount - 1, Convert.ToInt32(columname["Month"])].Text = strheader[3];
                             Fp_Fuel.Sheets[0].Cells[Fp_Fuel.Sheets[0].RowCount - 1, Convert.ToInt32(columname["Total"])].Text = ds1.Tables[0].Rows[i]["milage"].ToString();
                             Fp_Fuel.Sheets[0].Cells[Fp_Fuel.Sheets[0].RowCount - 1, Convert.ToInt32(columname["Month"])].HorizontalAlign = HorizontalAlign.Center;
                             Fp_Fuel.Sheets[0].Cells[Fp_Fuel.Sheets[0].RowCount - 1, Convert.ToInt32(columname["Total"])].HorizontalAlign = HorizontalAlign.Center;
@@ -275,7 +273,7 @@ public partial class Fual_Consumption : System.Web.UI.Page
                                 if (hourwise == "1")
                                 {
                                     hourwise = ds2.Tables[0].Rows[m]["hostelcode"].ToString();
-                                    if (ds2.Tables[0].Rows[m]["typename"].ToString() == "dept" || ss[commcount].ToString() == "2")
+                                    if (ds2.Tables[0].Rows[m]["typename"].ToString() == "dept" || ss[commcount] == "2")
                                     {
                                         if (hourwise.Trim() == "")
                                         {
@@ -283,7 +281,7 @@ public partial class Fual_Consumption : System.Web.UI.Page
                                         }
                                         else
                                         {
-                                            hourwise = hourwise.ToString() + "," + ds2.Tables[0].Rows[m]["deptcode"].ToString();
+                                            hourwise = hourwise + "," + ds2.Tables[0].Rows[m]["deptcode"].ToString();
                                         }
                                     }
                                     if (ds2.Tables[0].Rows[m]["typename"].ToString() == "sem")
@@ -294,11 +292,11 @@ public partial class Fual_Consumption : System.Web.UI.Page
                                         }
                                         else
                                         {
-                                            hourwise = hourwise.ToString() + "," + ds2.Tables[0].Rows[m]["semesterno"].ToString();
+                                            hourwise = hourwise + "," + ds2.Tables[0].Rows[m]["semesterno"].ToString();
                                         }
                                     }
 
-                                    if (ds2.Tables[0].Rows[m]["typename"].ToString() == "batch" && ss[commcount].ToString() != "2")
+                                    if (ds2.Tables[0].Rows[m]["typename"].ToString() == "batch" && ss[commcount] != "2")
                                     {
                                         if (hourwise.Trim() == "")
                                         {
@@ -306,7 +304,7 @@ public partial class Fual_Consumption : System.Web.UI.Page
                                         }
                                         else
                                         {
-                                            hourwise = hourwise.ToString() + "," + ds2.Tables[0].Rows[m]["batchcode"].ToString();
+                                            hourwise = hourwise + "," + ds2.Tables[0].Rows[m]["batchcode"].ToString();
                                         }
                                     }
 
@@ -349,7 +347,7 @@ public partial class Fual_Consumption : System.Web.UI.Page
 
                             Fp_Fuel.Sheets[0].Cells[Fp_Fuel.Sheets[0].RowCount - 1, 1].HorizontalAlign = HorizontalAlign.Left;
                             Fp_Fuel.Sheets[0].Cells[Fp_Fuel.Sheets[0].RowCount - 1, Convert.ToInt32(columname["Total"])].HorizontalAlign = HorizontalAlign.Center;
-                            Fp_Fuel.Sheets[0].Cells[Fp_Fuel.Sheets[0].RowCount - 1, Convert.ToInt32(12)].BackColor = Color.GreenYellow;
+                            Fp_Fuel.Sheets[0].Cells[Fp_Fuel.Sheets[0].RowCount - 1, 12].BackColor = Color.GreenYellow;
 
                             Fp_Fuel.Sheets[0].Rows[Fp_Fuel.Sheets[0].RowCount - 1].Font.Size = 8;
                             Fp_Fuel.Sheets[0].Rows[Fp_Fuel.Sheets[0].RowCount - 1].Font.Bold = true;
@@ -396,8 +394,8 @@ public partial class Fual_Consumption : System.Web.UI.Page
         DateTime dtto = new DateTime();
         try
         {
-            dt = DateTime.ParseExact(txtfromdate.Text.ToString(), "dd/MM/yyyy", null);
-            dtto = DateTime.ParseExact(txttodate.Text.ToString(), "dd/MM/yyyy", null);
+            dt = DateTime.ParseExact(txtfromdate.Text, "dd/MM/yyyy", null);
+            dtto = DateTime.ParseExact(txttodate.Text, "dd/MM/yyyy", null);
             string Cmd_pk = "select distinct vehicle_fk,vehicle_name "
            + " from Fuel_Consumption_Report where  flag='1' and IsEnabled = 1 and date  BETWEEN '" + dt.Date.ToString("yyyy/MM/dd") + "'  AND  '" + dtto.Date.ToString("yyyy/MM/dd") + "' ";
             dAccess.Exceptionsave = "1";
@@ -433,8 +431,8 @@ public partial class Fual_Consumption : System.Web.UI.Page
         DateTime dtto = new DateTime();
         try
         {
-            dt = DateTime.ParseExact(txtfromdate.Text.ToString(), "dd/MM/yyyy", null);
-            dtto = DateTime.ParseExact(txttodate.Text.ToString(), "dd/MM/yyyy", null);
+            dt = DateTime.ParseExact(txtfromdate.Text, "dd/MM/yyyy", null);
+            dtto = DateTime.ParseExact(txttodate.Text, "dd/MM/yyyy", null);
             string Cmd_pk = "select distinct vehicle_fk,vehicle_name "
            + " from Fuel_Consumption_Report where  flag='1' and IsEnabled = 1 and date  BETWEEN '" + dt.Date.ToString("yyyy/MM/dd") + "'  AND  '" + dtto.Date.ToString("yyyy/MM/dd") + "'";
             dAccess.Exceptionsave = "1";
